@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GameExit : MonoBehaviour {
+    private void OnMouseUp() {
+        Application.Quit();
+    }
+}

@@ -1,0 +1,11 @@
+/*
+ * Starts the looping music_bg track on this object's AudioSource at start.
+ */
+using UnityEngine;
+
+public class SoundCtrl : MonoBehaviour {
+	
+    void Start () {
+        TorraLio<AudioManager>.Instance.PlayMusic(gameObject, "music_bg");
+	}
+}
