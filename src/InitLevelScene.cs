@@ -27,9 +27,8 @@ public class InitLevelScene : MonoBehaviour {
         int curLevel = PlayerPrefs.GetInt(Config.CurrentLevel, 1);
         Vector3 cameraPos = mainCamera.position;
         float targetX = points[curLevel - 1].position.x;
-        // Clamps the camera x: with bounds -5 and 5, a point at 8 gives 5. A point exactly on a
-        // bound matches no branch and leaves x unchanged.
-        if (targetX > Config.ScreenXMin && targetX < Config.ScreenXMax)
+        // Clamps the camera x: with bounds -5 and 5, a point at 8 gives 5.
+        if (targetX >= Config.ScreenXMin && targetX <= Config.ScreenXMax)
         {
             cameraPos.x = targetX;
         }
