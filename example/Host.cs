@@ -38,6 +38,7 @@ public static class Host {
         TextWriter console = Console.Out;
         StringWriter output = new StringWriter();
         Dictionary<TextMesh, string> texts = Texts();
+        string screen = ScreenText();
         int loads = Engine.loads;
         Console.SetOut(output);
         try {
@@ -50,6 +51,7 @@ public static class Host {
             Console.SetOut(console);
         }
         if (Engine.loads != loads) output.WriteLine("scene: " + Engine.scene);
+        if (ScreenText() != screen) output.WriteLine("screen: " + ScreenText());
         foreach (KeyValuePair<TextMesh, string> t in Texts()) {
             string old;
             if (texts.TryGetValue(t.Key, out old) ? old != t.Value : t.Value != string.Empty) {
@@ -161,6 +163,10 @@ public static class Host {
 
     static string PathOf(Transform t) {
         return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+    }
+
+    static string ScreenText() {
+        return Screen.width + " x " + Screen.height + (Screen.fullScreen ? ", full screen" : string.Empty);
     }
 
     static Dictionary<TextMesh, string> Texts() {

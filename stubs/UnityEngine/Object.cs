@@ -132,7 +132,6 @@ namespace UnityEngine {
 
         public string tag {
             get { return gameObject.tag; }
-            set { gameObject.tag = value; }
         }
 
         public override string name {
