@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -129,11 +128,9 @@ public class JobTests : GameTest {
 
     [Fact]
     public void MovingObstaclesMove() {
-        Level(14);
-        Transform bowl = Find("TempObjs/MoveBowl");
-        float x = bowl.position.x;
+        Level(10);
         Run("wait 1");
-        Assert.Equal(x - 0.9f, bowl.position.x, 3);
+        Assert.Equal(90f, Find("TempObjs/Jing").localEulerAngles.z, 2);
     }
 
     [Fact]

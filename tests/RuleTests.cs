@@ -125,9 +125,6 @@ public class RuleTests : GameTest {
         }
         Assert.InRange(min, 58, 62);
         Assert.InRange(max, 118, 122);
-        Level(10);
-        Run("wait 1");
-        Assert.Equal(90f, Find("TempObjs/Jing").localEulerAngles.z, 2);
         Level(14);
         Transform bowl = Find("TempObjs/MoveBowl");
         Run("wait 5");
