@@ -120,8 +120,8 @@ public class RuleTests : GameTest {
         float min = 360, max = 0;
         for (int i = 0; i < 600; i++) {
             Run("wait 0.0167");
-            min = Mathf.Clamp(min, 0, danBai.localEulerAngles.z);
-            max = Mathf.Clamp(max, danBai.localEulerAngles.z, 360);
+            min = System.Math.Min(min, danBai.localEulerAngles.z);
+            max = System.Math.Max(max, danBai.localEulerAngles.z);
         }
         Assert.InRange(min, 58, 62);
         Assert.InRange(max, 118, 122);
@@ -141,7 +141,7 @@ public class RuleTests : GameTest {
         Run("wait 1");
         Assert.Equal(-2 + 0.72f, first.position.x, 2);
         Run("wait 28.9");
-        Assert.NotNull(first.gameObject == null ? null : first);
+        Assert.False(first.gameObject == null);
         Assert.Equal(8, Find("TempObjs").childCount);
         Run("wait 0.2");
         Assert.True(first.gameObject == null);
