@@ -87,7 +87,14 @@ public static class Host {
                 Release();
                 break;
             case "key":
-                Input.key = (KeyCode)Enum.Parse(typeof(KeyCode), rest, true);
+                KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), w[1], true);
+                // Pressed anew and held down for the seconds given, else for one frame.
+                Input.lastKey = KeyCode.None;
+                for (int i = 1; i < Math.Round(float.Parse(w.Length > 2 ? w[2] : "0") * Engine.FramesPerSecond); i++) {
+                    Input.key = key;
+                    Engine.Frame();
+                }
+                Input.key = key;
                 break;
             case "wait":
                 for (int i = 1; i < Math.Round(float.Parse(rest) * Engine.FramesPerSecond); i++) Engine.Frame();

@@ -9,11 +9,11 @@ public class MoveBowl : MonoBehaviour {
     {
         if (transform.position.x > xMax)
         {
-            dir = Vector3.Normalize(endPos - startPos);
+            dir = Vector3.Normalize(endPos - startPos) * Mathf.Sign(startPos.x - endPos.x);
         }
         else if (transform.position.x < xMin)
         {
-            dir = Vector3.Normalize(startPos - endPos);
+            dir = Vector3.Normalize(startPos - endPos) * Mathf.Sign(startPos.x - endPos.x);
         }
             transform.position +=dir * speedT *0.003f;
     }

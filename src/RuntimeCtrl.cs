@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 
 public class RuntimeCtrl : MonoBehaviour {
@@ -95,7 +96,7 @@ public class RuntimeCtrl : MonoBehaviour {
         statusBar.Find("bg_top/char_level/level_num").GetComponent<TextMesh>().text = arr[0];
         BallNum = int.Parse(arr[1]);
         InitHearts(BallNum);
-        shootor.position = new Vector3(float.Parse(arr[2]),float.Parse(arr[3]),float.Parse(arr[4]));
+        shootor.position = new Vector3(float.Parse(arr[2], CultureInfo.InvariantCulture),float.Parse(arr[3], CultureInfo.InvariantCulture),float.Parse(arr[4], CultureInfo.InvariantCulture));
 
         LineL.SetPosition(0, shootor.position);
         LineR.SetPosition(0, shootor.position);
@@ -218,12 +219,12 @@ public class RuntimeCtrl : MonoBehaviour {
                     gm.transform.name = "Trick";
                     break;
             }
-            gm.transform.position = new Vector3(float.Parse(arr[5+len+i*3+1]), float.Parse(arr[5 + len + i * 3 + 2]), float.Parse(arr[5 + len + i * 3 + 3]));
-            gm.transform.localScale = new Vector3(float.Parse(arr[5 + len+len*3 + i * 3 + 1]), float.Parse(arr[5 + len + len * 3 + i * 3 + 2]), float.Parse(arr[5 + len + len * 3 + i * 3 + 3]));
-            gm.transform.localEulerAngles = new Vector3(float.Parse(arr[5 + len + len * 6 + i * 3 + 1]), float.Parse(arr[5 + len + len * 6+ i * 3 + 2]), float.Parse(arr[5 + len + len * 6 + i * 3 + 3]));
+            gm.transform.position = new Vector3(float.Parse(arr[5+len+i*3+1], CultureInfo.InvariantCulture), float.Parse(arr[5 + len + i * 3 + 2], CultureInfo.InvariantCulture), float.Parse(arr[5 + len + i * 3 + 3], CultureInfo.InvariantCulture));
+            gm.transform.localScale = new Vector3(float.Parse(arr[5 + len+len*3 + i * 3 + 1], CultureInfo.InvariantCulture), float.Parse(arr[5 + len + len * 3 + i * 3 + 2], CultureInfo.InvariantCulture), float.Parse(arr[5 + len + len * 3 + i * 3 + 3], CultureInfo.InvariantCulture));
+            gm.transform.localEulerAngles = new Vector3(float.Parse(arr[5 + len + len * 6 + i * 3 + 1], CultureInfo.InvariantCulture), float.Parse(arr[5 + len + len * 6+ i * 3 + 2], CultureInfo.InvariantCulture), float.Parse(arr[5 + len + len * 6 + i * 3 + 3], CultureInfo.InvariantCulture));
             gm.transform.parent = tempObjs;
         }
-        showADtimes = float.Parse(arr[5 + len + len * 9 + 1]);
+        showADtimes = float.Parse(arr[5 + len + len * 9 + 1], CultureInfo.InvariantCulture);
         #endregion
 
         //协助成功检测
@@ -446,21 +447,21 @@ public class RuntimeCtrl : MonoBehaviour {
         FengChe fengche = o.AddComponent<FengChe>();
         string levelStr = LevelConfig.GetFengCheParams(levelNum);
         string[] arr = levelStr.Split(';');
-        fengche.SetRate(float.Parse(arr[num]));
+        fengche.SetRate(float.Parse(arr[num], CultureInfo.InvariantCulture));
     }
     void InitDanBai(GameObject o, int num, int levelNum)
     {
         DanBai danbai = o.AddComponent<DanBai>();
         string levelStr = LevelConfig.GetDanBaiParams(levelNum);
         string[] arr = levelStr.Split(';');
-        danbai.SetRateAndMax(float.Parse(arr[(num - 1) * 4 + 1]), float.Parse(arr[(num - 1) * 4 + 2]), float.Parse(arr[(num - 1) * 4 + 3]), float.Parse(arr[(num - 1) * 4 + 4]));
+        danbai.SetRateAndMax(float.Parse(arr[(num - 1) * 4 + 1], CultureInfo.InvariantCulture), float.Parse(arr[(num - 1) * 4 + 2], CultureInfo.InvariantCulture), float.Parse(arr[(num - 1) * 4 + 3], CultureInfo.InvariantCulture), float.Parse(arr[(num - 1) * 4 + 4], CultureInfo.InvariantCulture));
     }
     void InitJing(GameObject o, int num, int levelNum)
     {
         Jing jing = o.AddComponent<Jing>();
         string levelStr = LevelConfig.GetJingParams(levelNum);
         string[] arr = levelStr.Split(';');
-        jing.SetRate(float.Parse(arr[num]));
+        jing.SetRate(float.Parse(arr[num], CultureInfo.InvariantCulture));
     }
 
     void InitNumBox(GameObject o, int num, int levelNum)
@@ -476,10 +477,10 @@ public class RuntimeCtrl : MonoBehaviour {
         string levelStr = LevelConfig.GetTrickMoveParams(levelNum);
         string[] arr = levelStr.Split(';');
 
-        Vector3 sp = new Vector3(float.Parse(arr[(num-1) * 8 + 1]), float.Parse(arr[(num-1) * 8 + 2]), float.Parse(arr[(num-1) * 8 + 3]));
-        Vector3 ep = new Vector3(float.Parse(arr[(num-1) * 8 + 4]), float.Parse(arr[(num-1) * 8 + 5]), float.Parse(arr[(num-1) * 8 + 6]));
-        float spd = float.Parse(arr[(num-1) * 8 + 7]);
-        float time = float.Parse(arr[(num-1) * 8 + 8]);
+        Vector3 sp = new Vector3(float.Parse(arr[(num-1) * 8 + 1], CultureInfo.InvariantCulture), float.Parse(arr[(num-1) * 8 + 2], CultureInfo.InvariantCulture), float.Parse(arr[(num-1) * 8 + 3], CultureInfo.InvariantCulture));
+        Vector3 ep = new Vector3(float.Parse(arr[(num-1) * 8 + 4], CultureInfo.InvariantCulture), float.Parse(arr[(num-1) * 8 + 5], CultureInfo.InvariantCulture), float.Parse(arr[(num-1) * 8 + 6], CultureInfo.InvariantCulture));
+        float spd = float.Parse(arr[(num-1) * 8 + 7], CultureInfo.InvariantCulture);
+        float time = float.Parse(arr[(num-1) * 8 + 8], CultureInfo.InvariantCulture);
         move.SetParams(sp, ep, spd, time);
     }
 
@@ -491,9 +492,9 @@ public class RuntimeCtrl : MonoBehaviour {
         string levelStr = LevelConfig.GetMoveBowlParams(levelNum);
         string[] arr = levelStr.Split(';');
 
-        Vector3 sp = new Vector3(float.Parse(arr[(num - 1) * 7 + 1]), float.Parse(arr[(num - 1) * 7 + 2]), float.Parse(arr[(num - 1) * 7 + 3]));
-        Vector3 ep = new Vector3(float.Parse(arr[(num - 1) * 7 + 4]), float.Parse(arr[(num - 1) * 7 + 5]), float.Parse(arr[(num - 1) * 7 + 6]));
-        float spd = float.Parse(arr[(num - 1) * 7 + 7]);
+        Vector3 sp = new Vector3(float.Parse(arr[(num - 1) * 7 + 1], CultureInfo.InvariantCulture), float.Parse(arr[(num - 1) * 7 + 2], CultureInfo.InvariantCulture), float.Parse(arr[(num - 1) * 7 + 3], CultureInfo.InvariantCulture));
+        Vector3 ep = new Vector3(float.Parse(arr[(num - 1) * 7 + 4], CultureInfo.InvariantCulture), float.Parse(arr[(num - 1) * 7 + 5], CultureInfo.InvariantCulture), float.Parse(arr[(num - 1) * 7 + 6], CultureInfo.InvariantCulture));
+        float spd = float.Parse(arr[(num - 1) * 7 + 7], CultureInfo.InvariantCulture);
 
         move.SetParams(sp, ep, spd);
     }

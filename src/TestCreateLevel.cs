@@ -4,6 +4,7 @@
  * logs it, then logs endpoint data for each Trick_move child.
  */
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// 关卡编辑器使用
@@ -12,7 +13,7 @@ public class TestCreateLevel : MonoBehaviour {
     void OnMouseDown()
     {
         Transform shootor = GameObject.Find("Shootor").transform;
-        string shootStr = shootor.position.x + ";" + shootor.position.y + ";" + shootor.position.z + ";";
+        string shootStr = shootor.position.x.ToString(CultureInfo.InvariantCulture) + ";" + shootor.position.y.ToString(CultureInfo.InvariantCulture) + ";" + shootor.position.z.ToString(CultureInfo.InvariantCulture) + ";";
         string tempName = string.Empty;
         string tempPos = string.Empty;
         string tempScale = string.Empty;
@@ -21,9 +22,9 @@ public class TestCreateLevel : MonoBehaviour {
         {
             Transform child = transform.GetChild(i);
             tempName += child.name + ";";
-            tempPos += child.position.x + ";"+ child.position.y + ";"+child.position.z+";";
-            tempScale += child.localScale.x + ";" + child.localScale.y + ";" + child.localScale.z + ";";
-            tempAngle += child.localEulerAngles.x + ";" + child.localEulerAngles.y + ";" + child.localEulerAngles.z + ";";
+            tempPos += child.position.x.ToString(CultureInfo.InvariantCulture) + ";"+ child.position.y.ToString(CultureInfo.InvariantCulture) + ";"+child.position.z.ToString(CultureInfo.InvariantCulture)+";";
+            tempScale += child.localScale.x.ToString(CultureInfo.InvariantCulture) + ";" + child.localScale.y.ToString(CultureInfo.InvariantCulture) + ";" + child.localScale.z.ToString(CultureInfo.InvariantCulture) + ";";
+            tempAngle += child.localEulerAngles.x.ToString(CultureInfo.InvariantCulture) + ";" + child.localEulerAngles.y.ToString(CultureInfo.InvariantCulture) + ";" + child.localEulerAngles.z.ToString(CultureInfo.InvariantCulture) + ";";
         }
         // Values are grouped by kind, not per child: two children give both names, then six
         // position numbers, then six scale numbers and six angle numbers.
@@ -39,7 +40,7 @@ public class TestCreateLevel : MonoBehaviour {
                 Vector3 two = child.Find("two").position;
                 // Each moving trick adds its two endpoint world positions, followed by a fixed
                 // 4;5;.
-                trickdata += one.x + ";"+one.y+";"+one.z+";"   +  two.x + ";" + two.y + ";" + two.z + ";" +  "4;5;";
+                trickdata += one.x.ToString(CultureInfo.InvariantCulture) + ";"+one.y.ToString(CultureInfo.InvariantCulture)+";"+one.z.ToString(CultureInfo.InvariantCulture)+";"   +  two.x.ToString(CultureInfo.InvariantCulture) + ";" + two.y.ToString(CultureInfo.InvariantCulture) + ";" + two.z.ToString(CultureInfo.InvariantCulture) + ";" +  "4;5;";
             }
         }
         Debug.Log(trickdata);

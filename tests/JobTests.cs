@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -37,7 +38,11 @@ public class JobTests : GameTest {
 
     [Fact]
     public void StartingALevelLaysOutItsRecord() {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        // A device whose numbers take a decimal comma reads the record the same.
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         Level(18);
+        CultureInfo.CurrentCulture = culture;
         Assert.Equal("18", Find("StatusBar/bg_top/char_level/level_num").GetComponent<TextMesh>().text);
         Assert.Equal(4, Find("StatusBar/bg_bottom/firstPoint").childCount);
         Assert.Equal(Vector3.one, Find("StatusBar/bg_top/Stars/star_f3").localScale);
@@ -131,6 +136,12 @@ public class JobTests : GameTest {
         Level(10);
         Run("wait 1");
         Assert.Equal(90f, Find("TempObjs/Jing").localEulerAngles.z, 2);
+        Level(14);
+        Transform bowl = Find("TempObjs/MoveBowl");
+        // A start left of the end: the bowl turns back at the end.
+        bowl.GetComponent<MoveBowl>().SetParams(new Vector3(-1, 3.5f, 0), new Vector3(1, 3.5f, 0), 5);
+        Run("wait 5");
+        Assert.InRange(bowl.position.x, -1.1f, 1.1f);
     }
 
     [Fact]
@@ -165,7 +176,7 @@ public class JobTests : GameTest {
 
     [Fact]
     public void BackTwiceQuits() {
-        Assert.Contains("GameQuit: \"Click Back Again To Exit Game!\"", Run("key escape"));
+        Assert.Contains("GameQuit: \"Click Back Again To Exit Game!\"", Run("key escape 0.3"));
         Assert.DoesNotContain("quit", Run("wait 0.5"));
         Assert.EndsWith("quit\n", Run("key escape"));
     }
@@ -179,7 +190,11 @@ public class JobTests : GameTest {
 
     [Fact]
     public void TheEditorWritesTheRecordOfItsLevel() {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        // A device whose numbers take a decimal comma writes the record the same.
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         string output = Run("load LevelEditor", "click TestCreateLevel");
+        CultureInfo.CurrentCulture = culture;
         string record = Find("TestCreateLevel").GetComponent<TextMesh>().text;
         Assert.Contains(record, output);
         string level = LevelConfig.GetLelelData(17);

@@ -112,11 +112,11 @@ namespace UnityEngine {
         }
     }
 
-    // The host sets the state; the frame clears the button's release and the key.
+    // The host sets the state; the frame clears the button's release and the key held in it.
     public static class Input {
         public static Vector3 mousePosition;
         public static bool button, buttonUp;
-        public static KeyCode key;
+        public static KeyCode key, lastKey;
 
         public static bool GetMouseButton(int index) {
             return button;
@@ -126,8 +126,9 @@ namespace UnityEngine {
             return buttonUp;
         }
 
-        public static bool GetKey(KeyCode code) {
-            return key == code;
+        // Down in the first frame of a hold.
+        public static bool GetKeyDown(KeyCode code) {
+            return key == code && lastKey != code;
         }
     }
 

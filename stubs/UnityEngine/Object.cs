@@ -288,6 +288,7 @@ namespace UnityEngine {
                 Load(name);
             }
             Input.buttonUp = false;
+            Input.lastKey = Input.key;
             Input.key = KeyCode.None;
         }
 

@@ -88,6 +88,10 @@ namespace UnityEngine {
         public static float Atan2(float y, float x) {
             return (float)Math.Atan2(y, x);
         }
+
+        public static float Sign(float f) {
+            return f < 0 ? -1 : 1;
+        }
     }
 
     public static class Random {
