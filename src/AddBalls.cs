@@ -20,7 +20,7 @@ public class AddBalls : MonoBehaviour {
             StartCoroutine(AddBallSuccess("Limited!!!", 2f));
             return;
         }
-        TorraLio<AdsManager>.Instance.ShowRewardsAds(Callback);
+        MonoSingleton<AdsManager>.Instance.ShowRewardsAds(Callback);
     }
 
     private void Callback(ADS_REQ_CODE code) {

@@ -20,7 +20,7 @@ public enum ADS_REQ_CODE
     COMPLETED, // 完成
 }
 
-public class AdsManager : TorraLio<AdsManager>
+public class AdsManager : MonoSingleton<AdsManager>
 {
     /// <summary>
     /// Holds only the latest rewarded request's handler; each new request made while the ad is

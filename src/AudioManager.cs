@@ -9,7 +9,7 @@ using UnityEngine;
 /// <summary>
 /// 音频管理脚本
 /// </summary>
-public class AudioManager : TorraLio<AudioManager>
+public class AudioManager : MonoSingleton<AudioManager>
 {
     /// <summary>
     /// 播放音效

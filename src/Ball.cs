@@ -11,7 +11,7 @@ public class Ball : MonoBehaviour {
     }
 
     private void OnMouseDown() {
-        TorraLio<AudioManager>.Instance.PlayEffect(rt, "button");
+        MonoSingleton<AudioManager>.Instance.PlayEffect(rt, "button");
     }
 
     private void OnCollisionEnter2D(Collision2D cld) {
@@ -20,7 +20,7 @@ public class Ball : MonoBehaviour {
         }
 
         if (cld.gameObject.tag.Equals("GameItems") || cld.gameObject.tag.Equals("Bowl") || cld.gameObject.tag.Equals("Bar")) {
-            TorraLio<AudioManager>.Instance.PlayEffect(rt, "cldEffect");
+            MonoSingleton<AudioManager>.Instance.PlayEffect(rt, "cldEffect");
             cldCount++;
         }
     }

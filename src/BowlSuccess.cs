@@ -46,7 +46,7 @@ public class BowlSuccess : MonoBehaviour {
         }
 
         if (ior == InOrOut.In && successBalls == 1) {
-            TorraLio<AudioManager>.Instance.PlayEffect(rt, "inbowl");
+            MonoSingleton<AudioManager>.Instance.PlayEffect(rt, "inbowl");
         }
     }
 }

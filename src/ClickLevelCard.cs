@@ -8,7 +8,7 @@ public class ClickLevelCard : MonoBehaviour {
         if (index <= PlayerPrefs.GetInt(Config.UserPassLevel) + 1)
         {
             PlayerPrefs.SetInt(Config.CurrentLevel, index);
-            TorraLio<AudioManager>.Instance.PlayEffect(GameObject.Find("SoundCtrl"), "clickCard");
+            MonoSingleton<AudioManager>.Instance.PlayEffect(GameObject.Find("SoundCtrl"), "clickCard");
             UnityEngine.SceneManagement.SceneManager.LoadScene("SceneGame");
         }
 	}

@@ -10,7 +10,7 @@ public class GoHome : MonoBehaviour {
     }
 
     private void OnMouseDown() {
-        TorraLio<AudioManager>.Instance.PlayEffect(GameObject.Find("SoundCtrl"), "clickCard");
+        MonoSingleton<AudioManager>.Instance.PlayEffect(GameObject.Find("SoundCtrl"), "clickCard");
         SceneManager.LoadScene("SelectLevel");
     }
 }

@@ -9,7 +9,7 @@ using UnityEngine;
 public class InitAds : MonoBehaviour {
     void Start()
     {
-        TorraLio<AdsManager>.Instance.Init("YOUR_GAME_ID");
+        MonoSingleton<AdsManager>.Instance.Init("YOUR_GAME_ID");
         if (PlayerPrefs.GetInt(Config.Ads_ABC_FLAG) == 1)
         {
             // The flag is cleared first, so each time it is set only one ad is shown.
@@ -20,6 +20,6 @@ public class InitAds : MonoBehaviour {
     IEnumerator Show()
     {
         yield return new WaitForSeconds(2f);
-        TorraLio<AdsManager>.Instance.ShowAdvertisements();
+        MonoSingleton<AdsManager>.Instance.ShowAdvertisements();
     }
 }

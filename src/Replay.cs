@@ -10,7 +10,7 @@ public class Replay : MonoBehaviour {
     }
     void OnMouseDown()
     {
-        TorraLio<AudioManager>.Instance.PlayEffect( rt,"button");
+        MonoSingleton<AudioManager>.Instance.PlayEffect( rt,"button");
         PlayerPrefs.SetInt(Config.Ads_ABC, PlayerPrefs.GetInt(Config.Ads_ABC, 0) + 1);
         if (PlayerPrefs.GetInt(Config.Ads_ABC, 0) % 10 == 0)
         {

@@ -274,7 +274,7 @@ public class RuntimeCtrl : MonoBehaviour {
 
         DoSavePlayerPrefs();
         GameTip.text = "Success!";
-        TorraLio<AudioManager>.Instance.PlayEffect(gameObject,"success");
+        MonoSingleton<AudioManager>.Instance.PlayEffect(gameObject,"success");
         StartCoroutine(DoNextFlash());
 
     }
@@ -320,7 +320,7 @@ public class RuntimeCtrl : MonoBehaviour {
 				currentBall.transform.parent=tempObjs;
                 currentBall.transform.name = "Ball";
                 BallNum--;
-                TorraLio<AudioManager>.Instance.PlayEffect(gameObject,"pull");
+                MonoSingleton<AudioManager>.Instance.PlayEffect(gameObject,"pull");
 
             }
 			MousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
@@ -354,7 +354,7 @@ public class RuntimeCtrl : MonoBehaviour {
             //赋值
             currentBall.transform.position = LastPos;
 			rb2d.AddForce(new Vector2(normalV.x * (strengthBar.localScale.x + 1) / 200 * 3 * Config.StrengthRate, normalV.y * (strengthBar.localScale.x + 1) / 200 * 3 * Config.StrengthRate));
-            TorraLio<AudioManager>.Instance.PlayEffect(gameObject,"sendBall");
+            MonoSingleton<AudioManager>.Instance.PlayEffect(gameObject,"sendBall");
 			LineL.SetPosition(0, shootor.position);
 			LineR.SetPosition(0, shootor.position);
 

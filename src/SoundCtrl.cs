@@ -6,6 +6,6 @@ using UnityEngine;
 public class SoundCtrl : MonoBehaviour {
 	
     void Start () {
-        TorraLio<AudioManager>.Instance.PlayMusic(gameObject, "music_bg");
+        MonoSingleton<AudioManager>.Instance.PlayMusic(gameObject, "music_bg");
 	}
 }

@@ -157,9 +157,9 @@ public class JobTests : GameTest {
     public void MusicLoopsAndEffectsPlay() {
         Assert.Contains("sound: music_bg (loop)", Run("load SelectLevel"));
         GameObject sound = GameObject.Find("SoundCtrl");
-        Assert.True(TorraLio<AudioManager>.Instance.IsMusicPlaying(sound));
-        TorraLio<AudioManager>.Instance.StopMusic(sound);
-        Assert.False(TorraLio<AudioManager>.Instance.IsMusicPlaying(sound));
+        Assert.True(MonoSingleton<AudioManager>.Instance.IsMusicPlaying(sound));
+        MonoSingleton<AudioManager>.Instance.StopMusic(sound);
+        Assert.False(MonoSingleton<AudioManager>.Instance.IsMusicPlaying(sound));
     }
 
     [Fact]

@@ -8,7 +8,7 @@ using UnityEngine;
 /// 单例模式
 /// </summary>
 /// <typeparam name="T"></typeparam>
-public class TorraLio<T> : MonoBehaviour where T : MonoBehaviour
+public class MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour
 {
     private static T _instance;
     public static T Instance
