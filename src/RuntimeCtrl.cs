@@ -129,93 +129,93 @@ public class RuntimeCtrl : MonoBehaviour {
             switch (arr[6+i])
             {
                 case "Bowl":
-                    gm = Instantiate(bowlPref) as GameObject;
+                    gm = Instantiate(bowlPref);
                     gm.transform.name = "Bowl";
                     bowlSuccess.Add(gm.transform.Find("success").GetComponent<BowlSuccess>());
                     break;
                 case "Trick":
-                    gm = Instantiate(trickPref) as GameObject;
+                    gm = Instantiate(trickPref);
                     gm.transform.name = "Trick";
                     break;
                 case "Trick_F":
-                    gm = Instantiate(trick_FPref) as GameObject;
+                    gm = Instantiate(trick_FPref);
                     gm.transform.name = "Trick_F";
                     break;
                 case "FengChe":
-                    gm = Instantiate(fengChePref) as GameObject;
+                    gm = Instantiate(fengChePref);
                     fengCheIndex++;
                     gm.transform.name = "FengChe";
                     InitFengChe(gm, fengCheIndex, levelNum);
                     break;
                 case "FengChe_R":
-                    gm = Instantiate(fengCheRPref) as GameObject;
+                    gm = Instantiate(fengCheRPref);
                     fengCheIndex++;
                     gm.transform.name = "FengChe_R";
                     InitFengChe(gm, fengCheIndex, levelNum);
                     break;
 
                 case "DanBai":
-                    gm = Instantiate(danBaiPref) as GameObject;
+                    gm = Instantiate(danBaiPref);
                     danBaiIndex++;
                     gm.transform.name = "DanBai";
                     InitDanBai(gm, danBaiIndex, levelNum);
                     break;
                 case "Trick_dy":
-                    gm = Instantiate(trickDYPref) as GameObject;
+                    gm = Instantiate(trickDYPref);
                     gm.transform.name = "Trick_dy";
                     break;
                 case "Trick_dy_light":
-                    gm = Instantiate(trickDYLPref) as GameObject;
+                    gm = Instantiate(trickDYLPref);
                     gm.transform.name = "Trick_dy_light";
                     break;
                 case "Jing":
-                    gm = Instantiate(jingPref) as GameObject;
+                    gm = Instantiate(jingPref);
                     jingIndex++;
                     gm.transform.name = "Jing";
                     InitJing(gm, jingIndex, levelNum);
                     break;
                 case "NumBox":
-                    gm = Instantiate(numBoxPref) as GameObject;
+                    gm = Instantiate(numBoxPref);
                     numBoxIndex++;
                     gm.transform.name = "NumBox";
                     InitNumBox(gm, numBoxIndex, levelNum);
                     break;
                 case "DianShan":
-                    gm = Instantiate(dianshanPref) as GameObject;
+                    gm = Instantiate(dianshanPref);
                     gm.transform.name = "DianShan";
                     gm.AddComponent<DianShan>();
                     break;
 
                 case "Trick_move":
-                    gm = Instantiate(TrickMovePref) as GameObject;
+                    gm = Instantiate(TrickMovePref);
                     tickMoveIndex++;
                     gm.transform.name = "Trick_move";
                     InitTrickMove(gm,tickMoveIndex,levelNum);
                     break;
                 case "MoveBowl":
-                    gm = Instantiate(MoveBowlPref) as GameObject;
+                    gm = Instantiate(MoveBowlPref);
                     numBowlIndex++;
                     gm.transform.name = "MoveBowl";
                     bowlSuccess.Add(gm.transform.Find("Bowl/success").GetComponent<BowlSuccess>());
                     InitMoveBowl(gm, numBowlIndex, levelNum);
                     break;
                 case "ToolBig":
-                    gm = Instantiate(ToolBigPref) as GameObject;
+                    gm = Instantiate(ToolBigPref);
                     gm.AddComponent<ToolBig>();
                     gm.transform.name = "ToolBig";
                     break;
                 case "Bomb":
-                    gm = Instantiate(BombPref) as GameObject;
+                    gm = Instantiate(BombPref);
                     gm.AddComponent<Bomb>();
                     gm.transform.name = "Bomb";
                     break;
                 case "Trick_bomb":
-                    gm = Instantiate(trickBombPref) as GameObject;
+                    gm = Instantiate(trickBombPref);
                     gm.AddComponent<TrickBomb>();
                     gm.transform.name = "Trick_bomb";
                     break;
                 default:
-                    gm = Instantiate(trickPref) as GameObject;
+                    gm = Instantiate(trickPref);
                     gm.transform.name = "Trick";
                     break;
             }
@@ -316,7 +316,7 @@ public class RuntimeCtrl : MonoBehaviour {
 		{
 			if (currentBall == null)//mouse clicked
 			{
-				currentBall = Instantiate(ball) as GameObject;
+				currentBall = Instantiate(ball);
 				currentBall.transform.parent=tempObjs;
                 currentBall.transform.name = "Ball";
                 BallNum--;
@@ -405,7 +405,7 @@ public class RuntimeCtrl : MonoBehaviour {
         }
         for(int i=0;i<hearts;i++)
         {
-            GameObject tempBall = Instantiate(ball) as GameObject;
+            GameObject tempBall = Instantiate(ball);
             Destroy(tempBall.GetComponent<Ball>());
             Destroy(tempBall.GetComponent<CircleCollider2D>());
             Destroy(tempBall.GetComponent<Rigidbody2D>());
